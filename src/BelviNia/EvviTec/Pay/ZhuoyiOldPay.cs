@@ -1,0 +1,36 @@
+using UnityEngine;
+using System;
+
+namespace BelviNia.EvviTec.Pay
+{
+    public class ZhuoyiOldPay : PayBase
+    {
+        public ZhuoyiOldPay()
+        {
+
+        }
+
+        public override void Init(params string[] key)
+        {
+            using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+                jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+
+            jo.Call("setCallBack", "TJSDK", "OnPayResult");
+        }
+
+        public override void Pay(string moneyAmount, string productName, string produceDesc, Action<bool> payCallBack)
+        {
+            mMoneyAmount = moneyAmount;
+            mProductName = productName;
+            mProduceDesc = produceDesc;
+            jo.Call("pay", moneyAmount, productName, produceDesc);
+            this.payCallBack = payCallBack;
+        }
+
+        public override void OnExitGame()
+        {
+            jo.Call("onExitGame");
+        }
+    }
+
+}
