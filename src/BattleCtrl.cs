@@ -1,0 +1,6 @@
+using BelviNia.LANLANIA;
+
+public class BattleCtrl : MonoSingleton<BattleCtrl>
+{
+    public bool bo_MyTurn = true;
+}

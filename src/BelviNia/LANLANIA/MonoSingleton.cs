@@ -1,0 +1,24 @@
+using UnityEngine;
+
+namespace BelviNia.LANLANIA
+{
+    /// <summary>
+    /// The scene's T, or a new GameObject with one.
+    /// </summary>
+    public class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
+    {
+        private static T instance;
+
+        public static T Instance
+        {
+            get
+            {
+                if (instance == null)
+                {
+                    instance = FindObjectOfType<T>() ?? new GameObject(typeof(T).Name).AddComponent<T>();
+                }
+                return instance;
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Hexagon : MonoBehaviour
+{
+    public bool bo_checkover = true;
+}
