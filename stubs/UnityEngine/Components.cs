@@ -10,6 +10,7 @@ namespace UnityEngine
         internal GameObject go;
         internal bool awoken;
         internal bool started;
+        internal bool live;
 
         public GameObject gameObject
         {

@@ -5,6 +5,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("tests")]
 
 namespace UnityEngine
 {
@@ -155,6 +158,11 @@ namespace UnityEngine
 
         internal static void Wake(Component c)
         {
+            if (c.live)
+            {
+                return;
+            }
+            c.live = true;
             if (!c.awoken)
             {
                 c.awoken = true;
@@ -168,6 +176,11 @@ namespace UnityEngine
 
         static void Sleep(Component c)
         {
+            if (!c.live)
+            {
+                return;
+            }
+            c.live = false;
             if (!(c is Behaviour) || ((Behaviour)c).enabled)
             {
                 Call(c, "OnDisable");
