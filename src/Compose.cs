@@ -11,7 +11,7 @@ public class Compose : MonoBehaviour
 
     public void Set(Vector3 target, int num, int combo)
     {
-        GetComponent<tk2dSprite>().SetSprite(num.ToString());
+        GetComponent<tk2dSprite>().SetSprite(GameManager.Instance.GetSkin(), num.ToString());
         from = transform.position;
         to = target;
         iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "time", 0.3f, "easetype", iTween.EaseType.linear, "onupdate", "Move", "onupdatetarget", gameObject));

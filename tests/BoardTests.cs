@@ -17,19 +17,23 @@ public class BoardTests : SceneTest
     {
         Map[][] board = LoadBoard();
 
-        Assert.Equal(40, DataManager.Names.Count);
-        Assert.Equal(7, DataManager.Sensitive.Count);
-        string[] rows = File.ReadAllLines(Path.Combine(System.AppContext.BaseDirectory, "Resources", "CPData.txt"));
-        Assert.Equal(500, DataManager.CPList.Count);
-        Assert.Equal(500, DataManager.BPList.Count);
-        for (int k = 1; k <= 500; k++)
+        string res = Path.Combine(System.AppContext.BaseDirectory, "Resources");
+        Assert.Equal(File.ReadAllLines(Path.Combine(res, "PlayerName.txt")), DataManager.Names);
+        Assert.Equal(File.ReadAllText(Path.Combine(res, "Sensitive.txt")).Split(','), DataManager.Sensitive);
+        foreach (string file in new[] { "CPData", "BPData" })
         {
-            string[] cols = rows[k].Split('\t');
-            Assert.Equal(cols[1], DataManager.CPList[k - 1].nickname);
-            Assert.Equal(int.Parse(cols[3]), DataManager.CPList[k - 1].score);
-            Assert.Equal(k <= 50 ? (Player.GenderType)int.Parse(cols[2]) : Player.GenderType.Male, DataManager.CPList[k - 1].gender);
+            List<Player> list = file == "CPData" ? DataManager.CPList : DataManager.BPList;
+            string[] rows = File.ReadAllLines(Path.Combine(res, file + ".txt"));
+            Assert.Equal(500, list.Count);
+            for (int k = 1; k <= 500; k++)
+            {
+                string[] cols = rows[k].Split('\t');
+                Assert.Equal(cols[1], list[k - 1].nickname);
+                Assert.Equal(int.Parse(cols[3]), file == "CPData" ? list[k - 1].score : list[k - 1].PKscore);
+                // Gender is read for the first 50 rows only.
+                Assert.Equal(k <= 50 ? (Player.GenderType)int.Parse(cols[2]) : Player.GenderType.Male, list[k - 1].gender);
+            }
         }
-        Assert.True(DataManager.BPList[0].PKscore > 0);
 
         Assert.Equal(new[] { 5, 6, 7, 8, 9, 8, 7, 6, 5 }, board.Select(r => r.Length));
         foreach (Map m in board.SelectMany(r => r))
@@ -87,6 +91,7 @@ public class BoardTests : SceneTest
         m.Num = 4;
         Assert.Equal(-1, PlayerPrefs.GetInt("100", -1));
         Assert.False(m.GetComponent<Renderer>().enabled);
+        Assert.False(m.GetComponent<Collider>().enabled);
     }
 
     [Fact]
@@ -159,6 +164,7 @@ public class BoardTests : SceneTest
         c.CheckAround(c, h);
         Assert.Equal(2, Objects("Compose(Clone)").Length);
         Assert.Equal("2", Objects("Compose(Clone)")[0].GetComponent<tk2dSprite>().spriteName);
+        Assert.Same(GameManager.Instance.GetSkin(), Objects("Compose(Clone)")[0].GetComponent<tk2dSprite>().collection);
         Assert.False(Objects("Compose(Clone)")[0].GetComponent<Compose>().bo_Opponent);
         Assert.Equal(0, board[4][3].Num);
         Assert.Equal(2, c.Num);

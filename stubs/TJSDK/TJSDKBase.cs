@@ -31,6 +31,7 @@ public class TJSDKBase : MonoBehaviour
 
     void Awake()
     {
+        instance = this;
         SDKConfig = JsonMapper.ToObject(Resources.Load<TextAsset>("SDKConfig").text);
     }
 
