@@ -90,7 +90,12 @@ namespace UnityEngine
         static Component[] Live()
         {
             return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components)
-                .Where(c => !(c is Behaviour) || ((Behaviour)c).enabled).ToArray();
+                .Where(Enabled).ToArray();
+        }
+
+        static bool Enabled(Component c)
+        {
+            return !(c is Behaviour) || ((Behaviour)c).enabled;
         }
 
         internal static void StartRoutine(MonoBehaviour owner, IEnumerator body)
@@ -168,7 +173,7 @@ namespace UnityEngine
                 c.awoken = true;
                 Call(c, "Awake");
             }
-            if (!(c is Behaviour) || ((Behaviour)c).enabled)
+            if (Enabled(c))
             {
                 Call(c, "OnEnable");
             }
@@ -181,7 +186,7 @@ namespace UnityEngine
                 return;
             }
             c.live = false;
-            if (!(c is Behaviour) || ((Behaviour)c).enabled)
+            if (Enabled(c))
             {
                 Call(c, "OnDisable");
             }

@@ -45,7 +45,7 @@ namespace UnityEngine
             Dictionary<object, object> map = new Dictionary<object, object>();
             GameObject copy = CloneTree(source, map);
             copy.name = source.name + "(Clone)";
-            foreach (KeyValuePair<object, object> pair in map.ToArray())
+            foreach (KeyValuePair<object, object> pair in map)
             {
                 if (pair.Key is Component && !(pair.Key is Transform))
                 {
