@@ -64,14 +64,14 @@ public class FunctionSix : MonoBehaviour
     public static void DeleteFolder(string dir)
     {
         // Only the contents of dir are removed, never dir itself. An entry whose path contains
-        // "svn" ends the whole call there, and later entries stay in place.
+        // "svn" is skipped, and a folder that still holds one stays.
         foreach (string d in Directory.GetFileSystemEntries(dir))
         {
             if (File.Exists(d))
             {
                 if (d.Contains("svn"))
                 {
-                    return;
+                    continue;
                 }
                 FileInfo fi = new FileInfo(d);
                 // File.Delete throws on read-only files, so the flag is cleared first.
@@ -85,7 +85,7 @@ public class FunctionSix : MonoBehaviour
             {
                 if (d.Contains("svn"))
                 {
-                    return;
+                    continue;
                 }
                 DirectoryInfo d1 = new DirectoryInfo(d);
                 if (d1.GetFileSystemInfos().Length != 0)
@@ -93,8 +93,11 @@ public class FunctionSix : MonoBehaviour
                     DeleteFolder(d1.FullName);
                 }
                 // Directory.Delete without the recursive flag needs an empty folder, which is why
-                // the recursion above runs first.
-                Directory.Delete(d);
+                // the recursion above runs first and a folder still holding a skipped entry stays.
+                if (d1.GetFileSystemInfos().Length == 0)
+                {
+                    Directory.Delete(d);
+                }
             }
         }
     }
@@ -123,7 +126,7 @@ public class FunctionSix : MonoBehaviour
             {
                 if (fsi.FullName.Contains("svn"))
                 {
-                    return;
+                    continue;
                 }
                 // File.Copy is called without overwrite, so an existing destination file throws.
                 File.Copy(fsi.FullName, destName);
@@ -132,7 +135,7 @@ public class FunctionSix : MonoBehaviour
             {
                 if (fsi.FullName.Contains("svn"))
                 {
-                    return;
+                    continue;
                 }
                 Directory.CreateDirectory(destName);
                 CopyDirectory(fsi.FullName, destName);

@@ -14,7 +14,7 @@ public class LogMgr : MonoBehaviour
     private static int cnt = 0;
 
     /// <summary>
-    /// Keeps the last 11 lines. Each entry ends with "!" and a newline, so splitting on "!" finds
+    /// Keeps the last 11 lines. Each entry ends with "!" and a newline, so splitting on "!\n" finds
     /// the oldest line, and its length plus 2 removes it along with its terminator.
     /// </summary>
     public static void Log(string s)
@@ -26,15 +26,13 @@ public class LogMgr : MonoBehaviour
 
         cnt++;
 
-        // A message that itself contains "!" would make the trim remove only part of the oldest
-        // line.
         logSb.Append(s).Append("!").Append("\n");
 
         if (cnt == 12)
         {
             cnt--;
 
-            string[] line = logSb.ToString().Split('!');
+            string[] line = logSb.ToString().Split(new string[] { "!\n" }, System.StringSplitOptions.None);
 
             logSb.Remove(0, line[0].Length + 2);
         }

@@ -138,6 +138,20 @@ public class SdkTests : SceneTest
         oppo.OnPayResult("1");
         Assert.False(paid);
 
+        // A price with cents reaches the channel whole: 1.05 is 105 fen, 6.00 is 6 yuan at Xiaomi.
+        foreach (PayBase fen in new PayBase[] { oppo, new ZhuoyiPay(), new QihooPay(), new SamsungPay() })
+        {
+            fen.Init("1", "2", "3", "4", "5", "6", "7");
+            Calls();
+            fen.Pay("1.05", "Gem", "gems", null);
+            Assert.StartsWith("pay(105,", Calls());
+        }
+        XiaomiPay mi = new XiaomiPay();
+        mi.Init("1", "2");
+        Calls();
+        mi.Pay("6.00", "Gem", "gems", null);
+        Assert.Equal("pay(6)", Calls());
+
         new PayBase().Init();
         oppo.OnLoginGame();
         Assert.Contains("Error: PayBase: 请重载 Init 方法", log.ToString());

@@ -93,15 +93,22 @@ public class ToolTests : SceneTest
     {
         Make("src/a.txt");
         Make("src/sub/b.txt", true);
+        // A working copy's metadata entries are skipped; every other entry is copied and deleted.
+        Make("src/.svn/entries");
+        Make("src/sub/.svn/entries");
+        Make("src/z.txt");
         FunctionSix.CopyDirectory(Path.Combine(dir, "src"), Path.Combine(dir, "copy"));
         Assert.Equal("src/sub/b.txt", File.ReadAllText(Path.Combine(dir, "copy/sub/b.txt")));
+        Assert.Equal(new[] { "a.txt", "sub", "z.txt" }, Directory.GetFileSystemEntries(Path.Combine(dir, "copy")).Select(Path.GetFileName).OrderBy(n => n));
+        Assert.Equal(new[] { "b.txt" }, Directory.GetFileSystemEntries(Path.Combine(dir, "copy/sub")).Select(Path.GetFileName));
         FunctionSix.CopyFile(Path.Combine(dir, "src/a.txt"), Path.Combine(dir, "one.txt"));
         Assert.Equal("src/a.txt", File.ReadAllText(Path.Combine(dir, "one.txt")));
 
         FunctionSix.DeleteFolder(Path.Combine(dir, "src"));
-        Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(dir, "src")));
+        Assert.Equal(new[] { ".svn", "sub" }, Directory.GetFileSystemEntries(Path.Combine(dir, "src")).Select(Path.GetFileName).OrderBy(n => n));
+        Assert.Equal(new[] { ".svn" }, Directory.GetFileSystemEntries(Path.Combine(dir, "src/sub")).Select(Path.GetFileName));
 
-        // An entry whose path holds "svn" ends the clean-up there.
+        // Every entry under a folder whose path holds "svn" is skipped.
         Make("svnwork/x.txt");
         FunctionSix.DeleteFolder(Path.Combine(dir, "svnwork"));
         Assert.True(File.Exists(Path.Combine(dir, "svnwork/x.txt")));

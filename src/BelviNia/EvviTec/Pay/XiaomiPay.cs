@@ -28,7 +28,7 @@ namespace BelviNia.EvviTec.Pay
             mMoneyAmount = moneyAmount;
             mProductName = productName;
             mProduceDesc = produceDesc;
-            jo.Call("pay", int.Parse(mMoneyAmount));
+            jo.Call("pay", (int)Math.Round(float.Parse(mMoneyAmount)));
             this.payCallBack = payCallBack;
         }
 

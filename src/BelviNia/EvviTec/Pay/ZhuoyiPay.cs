@@ -25,7 +25,7 @@ namespace BelviNia.EvviTec.Pay
             mMoneyAmount = moneyAmount;
             mProductName = productName;
             mProduceDesc = produceDesc;
-            jo.Call("pay", ((int)(float.Parse(moneyAmount) * 100)).ToString(), productName, produceDesc);
+            jo.Call("pay", ((int)Math.Round(float.Parse(moneyAmount) * 100)).ToString(), productName, produceDesc);
             this.payCallBack = payCallBack;
         }
     }
