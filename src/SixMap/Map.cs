@@ -20,8 +20,7 @@ namespace SixMap
         private Hexagon _hex;
 
         /// <summary>
-        /// Setting a higher value above 1 shows a combo popup 0.3 s later; the lambda copies value
-        /// so later changes do not alter the shown number.
+        /// Setting a higher value above 1 shows a combo popup 0.3 s later.
         /// </summary>
         public int Combo
         {
@@ -34,10 +33,9 @@ namespace SixMap
                 if (combo < value && value > 1)
                 {
                     StartCoroutine(MyFunction.DelayDo(()=>{
-                        int _combo = value;
                         GameObject _combotext = Instantiate(Resources.Load("AddScore"),transform.position,Quaternion.identity) as GameObject;
                         _combotext.transform.localScale = transform.parent.localScale;
-                        _combotext.GetComponent<AddScore>().SetCombo(_combo);
+                        _combotext.GetComponent<AddScore>().SetCombo(value);
                     },0.3f));
                 }
                 combo = value;
@@ -140,7 +138,7 @@ namespace SixMap
         {
             get
             {
-                return Num == 0 && gameObject.activeSelf ? true : false;
+                return Num == 0 && gameObject.activeSelf;
             }
         }
         private enum Arround
@@ -256,7 +254,7 @@ namespace SixMap
         /// </summary>
         public void Compose(Map target, int combo)
         {
-            Compose _Hex_Compose = Instantiate(Hex_Compose, transform.position, Quaternion.identity) as Compose;
+            Compose _Hex_Compose = Instantiate(Hex_Compose, transform.position, Quaternion.identity);
             _Hex_Compose.transform.localScale = transform.parent.localScale;
             if (GameManager.SceneList.Contains(GameManager.SceneName.Classic))
             {
@@ -562,7 +560,7 @@ namespace SixMap
         {
             int n1 = (int)v2.x;
             int n2 = (int)v2.y;
-            if (n1 >= 0 && n1 < GameManager.Length * 2 - 1 && n2 >= 0 && n2 < MapArray[(int)v2.x].Length && MapArray[n1][n2].Num != 0)
+            if (n1 >= 0 && n1 < GameManager.Length * 2 - 1 && n2 >= 0 && n2 < MapArray[n1].Length && MapArray[n1][n2].Num != 0)
             {
                 MapArray[n1][n2].Explode(Combo);
             }
@@ -655,11 +653,11 @@ namespace SixMap
                 {
                     if (HexID == 0)
                     {
-                        FitLevel0 += (int)MapArray[n1][n2].FitLevel;
+                        FitLevel0 += MapArray[n1][n2].FitLevel;
                     }
                     else
                     {
-                        FitLevel1 += (int)MapArray[n1][n2].FitLevel;
+                        FitLevel1 += MapArray[n1][n2].FitLevel;
                     }
                 }
             }
@@ -702,7 +700,7 @@ namespace SixMap
         /// </summary>
         private void InstantiateHex()
         {
-            h = Instantiate(hex, hex.transform.position, Quaternion.identity) as tk2dSprite;
+            h = Instantiate(hex, hex.transform.position, Quaternion.identity);
             h.transform.localScale = transform.parent.localScale;
             h.SetSprite(GameManager.Instance.GetSkin(),Mathf.Clamp(Num, 1, 7).ToString());
             iTween.ValueTo(h.gameObject,iTween.Hash("from",0,"to",1,"time",0.3f,"easetype",iTween.EaseType.linear,"onupdate","Disappear","onupdatetarget",gameObject)
