@@ -91,11 +91,11 @@ namespace SixMap
                     iTween.ShakePosition(gameObject, new Vector3(0.1f, 0.1f, 0f) * transform.parent.localScale.x, 0.2f);
                 }
 
-                // Saved under "1" plus row plus column; with two-digit indices keys can collide,
-                // e.g. row 1 col 11 and row 11 col 1 both give "1111".
+                // Saved under the Classic scene number plus row plus column; with two-digit indices
+                // keys can collide, e.g. row 1 col 11 and row 11 col 1 both give "1111".
                 if (GameManager.SceneList.Contains(GameManager.SceneName.Classic))
                 {
-                    PlayerPrefs.SetInt("1" + Vertical.ToString() + Horizontal.ToString(), value);
+                    PlayerPrefs.SetInt(((int)GameManager.SceneName.Classic).ToString() + Vertical.ToString() + Horizontal.ToString(), value);
                 }
             }
         }
@@ -187,8 +187,7 @@ namespace SixMap
             {
                 if (ClassicCtrl.bo_readRecord)
                 {
-                    // The read key starts with the Classic enum value while writes use the literal
-                    // "1"; the saved board only reloads when these strings match.
+                    // The current scene is Classic, so this is the key that the writes use.
                     Num = PlayerPrefs.GetInt(((int)GameManager.CurrentScene).ToString() + Vertical.ToString() + Horizontal.ToString(), 0);
                 }
                 else
@@ -200,7 +199,7 @@ namespace SixMap
             SetSkin();
             if (GameManager.SceneList.Contains(GameManager.SceneName.Classic))
             {
-                FitLevel = PlayerPrefs.GetInt("fitlevel" + "1" + Vertical.ToString() + Horizontal.ToString(), 0);
+                FitLevel = PlayerPrefs.GetInt("fitlevel" + ((int)GameManager.SceneName.Classic).ToString() + Vertical.ToString() + Horizontal.ToString(), 0);
             }
 
             Bo_choose = false;           
@@ -597,7 +596,7 @@ namespace SixMap
                 fitlevel = value;
                 if (GameManager.SceneList.Contains(GameManager.SceneName.Classic))
                 {
-                    PlayerPrefs.SetInt("fitlevel" + "1" + Vertical.ToString() + Horizontal.ToString(), value);
+                    PlayerPrefs.SetInt("fitlevel" + ((int)GameManager.SceneName.Classic).ToString() + Vertical.ToString() + Horizontal.ToString(), value);
                 }
             }
         }
@@ -672,7 +671,7 @@ namespace SixMap
         {
             if (GameManager.SceneList.Contains(GameManager.SceneName.Classic))
             {
-                PlayerPrefs.SetInt("1" + Vertical.ToString() + Horizontal.ToString(), Num);
+                PlayerPrefs.SetInt(((int)GameManager.SceneName.Classic).ToString() + Vertical.ToString() + Horizontal.ToString(), Num);
             }
         }
 
@@ -680,7 +679,7 @@ namespace SixMap
         {
             if (GameManager.SceneList.Contains(GameManager.SceneName.Classic))
             {
-                PlayerPrefs.SetInt("1" + Vertical.ToString() + Horizontal.ToString(), 0);
+                PlayerPrefs.SetInt(((int)GameManager.SceneName.Classic).ToString() + Vertical.ToString() + Horizontal.ToString(), 0);
             }
         }
 
